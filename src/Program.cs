@@ -54,7 +54,7 @@ namespace Civil3DCleaner
                 string[] subkeyname = softwarekey.GetSubKeyNames();
                 foreach (string subkey in subkeyname)
                 {
-                    if (subkey == keyToDelete)
+                    if (string.Equals(subkey, keyToDelete, StringComparison.OrdinalIgnoreCase))
                     {
                         //Deletes everything within the key location. 
                         try
