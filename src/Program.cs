@@ -19,9 +19,9 @@ namespace Civil3DCleaner
             string registrykeylocation = "Software\\Autodesk\\AutoCAD\\R23.1\\";
             string registrySettingsKey = "ACAD-3000:409";
 
-            bool ss = DeleteFolder(user_appdata_local_path);
-            bool ss2 = DeleteFolder(user_appdata_Roaming_path);
-            bool ss3 = DeleteRegistryKey(registrykeylocation, registrySettingsKey);
+            DeleteFolder(user_appdata_local_path);
+            DeleteFolder(user_appdata_Roaming_path);
+            DeleteRegistryKey(registrykeylocation, registrySettingsKey);
         }
 
 
